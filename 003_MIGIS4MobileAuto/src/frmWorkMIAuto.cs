@@ -177,7 +177,7 @@ namespace MIGIS4MobileAuto
         {
             try
             {
-                string strFileName = ""; 
+                string strFileName = location + "\\" + strName + ".tab";
                 if (System.IO.File.Exists(strFileName))
                 {
                     if ( !m_autoRun)
