@@ -106,7 +106,7 @@ namespace GIS4Mobile
             sync.Theme = Theme;
             string strAnswer = SelectFeature(sync, 0, Describe(cboTable.Text));
             // alias@ with no path means the dialog was cancelled.
-            if (strAnswer == null || strAnswer.Substring(strAnswer.IndexOf('@') + 1) == "")
+            if (strAnswer.Substring(strAnswer.IndexOf('@') + 1) == "")
                 return;
             m_tables[Theme] = strAnswer;
             ShowTable(strAnswer);
