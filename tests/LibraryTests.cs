@@ -19,6 +19,12 @@ public class DataManTests
     [Fact]
     public void Register_RoundTripsThroughTheFile()
     {
+        string register = Path.Combine(Folder, "FOTDataManager.xml");
+        File.WriteAllText(register, "<NewDataSet><DATA><FOTFeature>fot:Gammel");
+        DataMan.GetData();
+        Assert.NotNull(OnDialog(() => DataMan.DataMan_setTable("fot:Bygning", "Bygning", "a.gml")));
+        Assert.Equal("<NewDataSet><DATA><FOTFeature>fot:Gammel", File.ReadAllText(register));
+        File.Delete(register);
         DataMan.GetData();
         DataMan.DataMan_setTable("fot:Bygning", "Bygning", "a.gml");
         DataMan.DataMan_setTable("fot:Vej", "Vej", "v.gml");
@@ -68,12 +74,13 @@ public class InstallerTests
     public void Install_CopiesTheInteropOfTheRegisteredVersion()
     {
         string folder = Directory.CreateDirectory(Path.Combine(Folder, "install/mi12")).Parent.FullName;
-        File.WriteAllText(Path.Combine(folder, "mi12/interop.mapinfo.1200"), "1200");
         Assert.Equal("Fejl i AfterInstall Read registry Kan ikke finde MapInfo version via registry.",
             Assert.Throws<Exception>(() => Installer(folder).Install(new Hashtable())).Message);
         Directory.CreateDirectory(Path.Combine(Versions, "0900"));
         Assert.StartsWith("Fejl i AfterInstall Start copy 0900 ", Assert.Throws<Exception>(() => Installer(folder).Install(new Hashtable())).Message);
         Directory.Move(Path.Combine(Versions, "0900"), Path.Combine(Versions, "1200"));
+        Assert.StartsWith("Fejl i AfterInstall Start copy 1200 ", Assert.Throws<Exception>(() => Installer(folder).Install(new Hashtable())).Message);
+        File.WriteAllText(Path.Combine(folder, "mi12/interop.mapinfo.1200"), "1200");
         Installer(folder).Install(new Hashtable());
         Assert.Equal("1200", File.ReadAllText(Path.Combine(folder, "INTEROP.MapInfo.dll")));
     }

@@ -93,13 +93,16 @@ namespace GIS4Mobile
                 }
                 else
                 {
-                    // A missing or unreadable file leaves DATA empty. Callers cannot tell this
-                    // apart from an empty register.
+                    // A missing file leaves DATA empty. Callers cannot tell this apart from an
+                    // empty register.
                     return false;
                 }
             }
             catch
             {
+                // An unreadable file clears the path, so DataMan_save shows an error rather
+                // than overwrite the register.
+                strFile = "";
                 return false;
             }
         }

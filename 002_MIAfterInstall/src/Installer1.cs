@@ -120,15 +120,9 @@ namespace MIAfterInstall
 
         private void FileCopy(string fileNameFrom, string fileNameTo)
             {
-            try
-                {
-                // A missing source file is skipped and any copy error is swallowed, so Install
-                // still succeeds. An existing target is overwritten.
-                if (File.Exists(fileNameFrom)) File.Copy(fileNameFrom, fileNameTo, true);
-                }
-            catch
-                {
-                }
+            // A missing source file or a copy error throws, so Install fails and names the step.
+            // An existing target is overwritten.
+            File.Copy(fileNameFrom, fileNameTo, true);
             }
 
         public override void Uninstall(IDictionary savedState)

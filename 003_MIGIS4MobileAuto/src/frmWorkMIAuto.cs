@@ -104,7 +104,9 @@ namespace MIGIS4MobileAuto
                 FolderBrowserDialog fbd = new FolderBrowserDialog();
                 fbd.Description = "Select folder for tab-files";
                 fbd.ShowNewFolderButton = true;
-                fbd.ShowDialog();
+                if (fbd.ShowDialog() == DialogResult.OK)
+                    m_path = fbd.SelectedPath;
+                fbd.Dispose();
             }
             catch (Exception ee)
             {
@@ -163,9 +165,11 @@ namespace MIGIS4MobileAuto
                 g4Mctrl1.ListMsg(ee.Message, myLogType.Main);
                 this.WriteEventLog("Err loading GeoSync MI " + strErr);
                 this.WriteEventLog(ee.Message);
-                // Unattended runs must not block on a dialog.
+                // Unattended runs must not block on a dialog, and end with code 1.
                 if (!m_autoRun)
                     MessageBox.Show("Error (" + strErr + ") " + ee.Message);
+                else
+                    System.Environment.Exit(1);
             }
         }
 
@@ -362,7 +366,7 @@ namespace MIGIS4MobileAuto
             if (checkBox1.Checked == true)
             {
                 int nt = 0;
-                if (int.TryParse(txtInterval.Text, out nt))
+                if (int.TryParse(txtInterval.Text, out nt) && nt > 0)
                 {
                     // Minutes to milliseconds. For example, 10 gives 600000.
                     timer1.Interval = 1000 * nt * 60; //nt min
