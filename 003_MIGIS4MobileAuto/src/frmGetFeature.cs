@@ -28,10 +28,12 @@ namespace MIGIS4Mobile
 
         private void cmdBrowse_Click(object sender, EventArgs e)
         {
-            OpenFileDialog ofd = new OpenFileDialog();
-            ofd.Filter = "MapInfo tables (*.tab)|*.tab";
-            if (ofd.ShowDialog() == DialogResult.OK)
-                txtTabName.Text = ofd.FileName;
+            using (OpenFileDialog ofd = new OpenFileDialog())
+            {
+                ofd.Filter = "MapInfo tables (*.tab)|*.tab";
+                if (ofd.ShowDialog() == DialogResult.OK)
+                    txtTabName.Text = ofd.FileName;
+            }
         }
 
         private void cmdOK_Click(object sender, EventArgs e)
