@@ -69,9 +69,6 @@ namespace GIS4Mobile
 
             _resultat.Tables.Add(_dtFOTId);
 
-            string schema1 = _resultat.GetXml();
-
-
             _resultat.WriteXml(strFile);
 
             return strFile;
