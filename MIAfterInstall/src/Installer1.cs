@@ -37,14 +37,14 @@ namespace MIAfterInstall
                 base.Install(stateSaver);
 
                 step = "Read registry";
-                RegistryKey tmpKey0 = Registry.LocalMachine;
-                if (tmpKey0 != null)
+                RegistryKey localMachine = Registry.LocalMachine;
+                if (localMachine != null)
                     {
-                    RegistryKey tmpKey1 = tmpKey0.OpenSubKey("SOFTWARE\\MapInfo\\MapInfo\\Professional", false);
-                    if (tmpKey1 != null)
+                    RegistryKey professionalKey = localMachine.OpenSubKey("SOFTWARE\\MapInfo\\MapInfo\\Professional", false);
+                    if (professionalKey != null)
                         {
                         int miverInt = 0;
-                        string[] allKeys = tmpKey1.GetSubKeyNames();
+                        string[] allKeys = professionalKey.GetSubKeyNames();
                         for (int i = 0; i < allKeys.Length; i++)
                             {
                             // miVer keeps the last four-character subkey name seen. The loop stops
@@ -55,13 +55,13 @@ namespace MIAfterInstall
                             if (int.TryParse(miVer, out miverInt) && miverInt > 1000) break;
                             }
 
-                        tmpKey1.Close();
+                        professionalKey.Close();
                         }
                     else
                         {
                         throw new System.Exception("Kan ikke finde MapInfo version via registry.");
                         }
-                    tmpKey0.Close();
+                    localMachine.Close();
                     }
                 else
                     {
