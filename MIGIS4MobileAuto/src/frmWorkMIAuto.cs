@@ -227,7 +227,7 @@ namespace MIGIS4MobileAuto
         {
             try
             {
-                string a = "";
+                string strResult = "";
                 long nc = 0;
                 cBox.Items.Clear();
                 cBox.Items.Add("");
@@ -247,15 +247,15 @@ namespace MIGIS4MobileAuto
 
                 // Queried under the name with hyphens replaced by underscores. Code 4 yields the
                 // count that the loop below parses.
-                a = this._mapInfoApp.Eval("TableInfo(\"" + strName.Replace("-", "_") + "\",4)");
-                if (long.TryParse(a, out nc))
+                strResult = this._mapInfoApp.Eval("TableInfo(\"" + strName.Replace("-", "_") + "\",4)");
+                if (long.TryParse(strResult, out nc))
                 {
                     // Columns are numbered from 1, as col1..colN.
                     for (int i = 1; i <= nc; i++)
                     {
-                        a = this._mapInfoApp.Eval("ColumnInfo(" + strName.Replace("-", "_") + ",col" + i.ToString() + ",1)");
-                        int ix = cBox.Items.Add(a);
-                        if (a == strDefault)
+                        strResult = this._mapInfoApp.Eval("ColumnInfo(" + strName.Replace("-", "_") + ",col" + i.ToString() + ",1)");
+                        int ix = cBox.Items.Add(strResult);
+                        if (strResult == strDefault)
                             cBox.SelectedIndex = ix; //default
                     }
                 }
